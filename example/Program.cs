@@ -57,8 +57,8 @@ public static class Host
                 case "Music" when slider: volume.SetMusicVolume(value); i++; break;
                 case "Sfx" when slider: volume.SetSfxVolume(value); i++; break;
                 default:
-                    if (Enum.TryParse(words[i], out KeyCode key) && Enum.IsDefined(key))
-                        keys.Add(key);
+                    if (Enum.IsDefined(typeof(KeyCode), words[i]))
+                        keys.Add(Enum.Parse<KeyCode>(words[i]));
                     else
                         Console.WriteLine(words[i] + ": not a key, nor a control shown here; skipped");
                     break;
