@@ -42,10 +42,10 @@ public class GameTests
         foreach (string panel in panels)
         {
             Assert.Contains("buttonClick(Clone): sound played", Frame(panel));
-            Assert.Equal(new[] { panel }, panels.Where(p => GameObject.Find(p) != null));
+            Assert.Equal(new[] { panel }, panels.Where(Shown));
         }
         Assert.Contains("buttonClick(Clone): sound played", Frame("Back"));
-        Assert.DoesNotContain(panels, p => GameObject.Find(p) != null);
+        Assert.DoesNotContain(panels, Shown);
     }
 
     [Fact]
