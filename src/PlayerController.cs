@@ -87,10 +87,9 @@ public class PlayerController : MonoBehaviour
 		{
 			if (!this.played)
 			{
-				if (Input.GetKeyDown(this.atk1))
+				if (Input.GetKeyDown(this.atk1) && this.currentMana >= this.sk1.getManaCost())
 				{
 					turnLock();
-					// Mana is spent with no check for enough mana, so it can go negative.
 					this.currentMana -= this.sk1.getManaCost();
 					this.choice = this.sk1;
 					this.currentSkill = PlayerController.skillNames[0];
@@ -100,25 +99,25 @@ public class PlayerController : MonoBehaviour
 						comboCount = 0;
 					playNotifier();
 				}
-				else if (Input.GetKeyDown(this.atk2))
+				else if (Input.GetKeyDown(this.atk2) && this.currentMana >= this.sk2.getManaCost())
 				{
 					turnLock();
 					this.currentMana -= this.sk2.getManaCost();
 					this.choice = this.sk2;
 					this.currentSkill = PlayerController.skillNames[1];
+					comboCount = 0;
 					playNotifier();
 				}
-				else if (Input.GetKeyDown(this.atk3))
+				else if (Input.GetKeyDown(this.atk3) && this.currentMana >= this.sk3.getManaCost())
 				{
 					turnLock();
 					this.currentMana -= this.sk3.getManaCost();
 					this.choice = this.sk3;
 					this.currentSkill = PlayerController.skillNames[2];
+					comboCount = 0;
 					playNotifier();
 				}
-				// This is a separate if, not an else if, so pressing an attack key and combo1 in
-				// the same frame takes both; combo1 wins the choice and both costs are paid.
-				if (Input.GetKeyDown(this.combo1))
+				else if (Input.GetKeyDown(this.combo1) && this.currentMana >= this.sk4.getManaCost())
 				{
 					turnLock();
 					this.currentMana -= this.sk4.getManaCost();
@@ -134,7 +133,7 @@ public class PlayerController : MonoBehaviour
 
 					playNotifier();
 				}
-				else if (Input.GetKeyDown(this.combo2))
+				else if (Input.GetKeyDown(this.combo2) && this.currentMana >= this.sk5.getManaCost())
 				{
 					turnLock();
 					this.currentMana -= this.sk5.getManaCost();
@@ -143,7 +142,7 @@ public class PlayerController : MonoBehaviour
 					comboCount = 1;
 					playNotifier();
 				}
-				else if (Input.GetKeyDown(this.combo3))
+				else if (Input.GetKeyDown(this.combo3) && this.currentMana >= this.sk6.getManaCost())
 				{
 					turnLock();
 					this.currentMana -= this.sk6.getManaCost();

@@ -110,6 +110,8 @@ public class GameTests
         for (int round = 0; round < 4; round++)
             Frame("A J");
         Assert.Equal(10, Find<ManaBarController>("Player1 Mana").getPoints());
+        Frame("Q L");
+        Assert.True(Shown("Player1 Waiting") && Shown("Player2 Ready"));
     }
 
     [Fact]
@@ -137,7 +139,7 @@ public class GameTests
 
     [Theory]
     [InlineData("A J", true)]
-    [InlineData("Q U", false)]
+    [InlineData("S K", false)]
     public void ComboChainPlaysTheEasterEgg(string thirdRound, bool plays)
     {
         Frame("Play");
