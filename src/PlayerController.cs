@@ -217,12 +217,12 @@ public class PlayerController : MonoBehaviour
 
 	private void configSkills()
 	{
-		this.sk1 = new Skill(LanguageScript.skill1, 4, 4);
-		this.sk2 = new Skill(LanguageScript.skill2, 4, 4);
-		this.sk3 = new Skill(LanguageScript.skill3, 4, 4);
-		this.sk4 = new Skill(LanguageScript.combo1, 15, 15);
-		this.sk5 = new Skill(LanguageScript.combo2, 15, 15);
-		this.sk6 = new Skill(LanguageScript.combo3, 15, 15);
+		this.sk1 = new Skill(LanguageScript.skill1, (int)SkillValor.normal, (int)SkillValor.normal);
+		this.sk2 = new Skill(LanguageScript.skill2, (int)SkillValor.normal, (int)SkillValor.normal);
+		this.sk3 = new Skill(LanguageScript.skill3, (int)SkillValor.normal, (int)SkillValor.normal);
+		this.sk4 = new Skill(LanguageScript.combo1, (int)SkillValor.high, (int)SkillValor.high);
+		this.sk5 = new Skill(LanguageScript.combo2, (int)SkillValor.high, (int)SkillValor.high);
+		this.sk6 = new Skill(LanguageScript.combo3, (int)SkillValor.high, (int)SkillValor.high);
 		configWeakness();
 	}
 

@@ -1,5 +1,5 @@
 /// <summary>
-/// Matches the damage and cost values 4 and 15 written directly in configSkills.
+/// Damage and mana cost of a skill: normal for the basic skills, high for the combos.
 /// </summary>
 public enum SkillValor
 {
